@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class IAPManager : UniqueObject<IAPManager>{
+	public GameObject refConnectErrorDialog;
+
+	public void ShowConnectErrorDialog(){
+		refConnectErrorDialog.SetActive(true);
+	}
+}

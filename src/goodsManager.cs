@@ -1,0 +1,7 @@
+public class goodsManager : UniqueObject<goodsManager>{
+	public int totalTouchCount;
+
+	public int GetTotalTouchCount(){
+		return totalTouchCount;
+	}
+}

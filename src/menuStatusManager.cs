@@ -1,0 +1,4 @@
+public class menuStatusManager : UniqueObject<menuStatusManager>{
+	public int popupOpenCount;
+	public int menuOpenCount;
+}

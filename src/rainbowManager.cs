@@ -1,0 +1,7 @@
+public class rainbowManager : UniqueObject<rainbowManager>{
+	public int rainbowBall;
+
+	public void AddRainbowBall(){
+		rainbowBall++;
+	}
+}
