@@ -1,7 +1,8 @@
 using Pririmex;
 
 /// <summary>
-/// Builds the rewarded-ad controller with every network's adaptor on this object.
+/// Builds the rewarded-ad controller with every network's adaptor on this object, where the menu's
+/// SendMessage("Show") reaches it.
 /// </summary>
 public class AdRewardManager : UniqueObject<AdRewardManager>{
 	public string adMobId;
@@ -10,20 +11,12 @@ public class AdRewardManager : UniqueObject<AdRewardManager>{
 	public string nendApiKey;
 	public string unityAdsId;
 
-	private AdRewardControler controler;
-
 	void Start(){
-		controler = gameObject.AddComponent<AdRewardControler>();
+		AdRewardControler controler = gameObject.AddComponent<AdRewardControler>();
 		controler.AddAdaptor(AdRewardAdaptorAdMob.createInstance(adMobId))
 			.AddAdaptor(AdRewardAdaptorAppLovin.createInstance(appLovinKey))
 			.AddAdaptor(AdRewardAdaptorNend.createInstance(nendSpotId,nendApiKey))
 			.AddAdaptor(AdRewardAdaptorUnityAds.createInstance(unityAdsId));
 		controler.Init();
-	}
-
-	public void Show(){
-		if(controler.IsReadyAny()){
-			controler.Show();
-		}
 	}
 }

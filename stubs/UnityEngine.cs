@@ -180,7 +180,7 @@ namespace UnityEngine
     /// <summary>Host-side: the engine's part, which Unity does not expose to scripts.</summary>
     public static class Host
     {
-        internal class Timer { public MonoBehaviour target; public string method; public float time; }
+        internal class Timer { public MonoBehaviour target; public string method; public float time, elapsed; }
 
         internal static List<GameObject> objects = new List<GameObject>();
         internal static List<GameObject> doomed = new List<GameObject>();
@@ -228,7 +228,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in behaviours)
                 if (b.gameObject.live) Call(b, "Update");
             foreach (Timer t in invokes.ToArray())
-                if (t.target == null || (t.time -= Time.deltaTime) <= 0) { invokes.Remove(t); if (t.target != null) Call(t.target, t.method); }
+                if (t.target == null || (t.elapsed += Time.deltaTime) >= t.time) { invokes.Remove(t); if (t.target != null) Call(t.target, t.method); }
             foreach (AsyncOperation op in loads.Where(l => l.allowSceneActivation).ToArray())
             {
                 loads.Remove(op);
