@@ -76,7 +76,7 @@ namespace UnityEngine
         }
 
         internal GameObject root { get { return transform.parent == null ? this : transform.parent.gameObject.root; } }
-        public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+        internal bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
         // In a loaded scene (not a prefab) and active.
         internal bool live { get { return !destroyed && root.scene != null && activeInHierarchy; } }
 
@@ -144,7 +144,6 @@ namespace UnityEngine
         public Quaternion rotation = Quaternion.identity;
 
         public Transform parent { get { return parentTransform; } }
-        public int childCount { get { return children.Count; } }
 
         public Vector3 position
         {
