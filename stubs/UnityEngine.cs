@@ -221,7 +221,7 @@ namespace UnityEngine
         public static void Frame(float seconds = 1 / 30f)
         {
             Time.deltaTime = seconds * Time.timeScale;
-            List<MonoBehaviour> behaviours = objects.Where(o => o.live).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            MonoBehaviour[] behaviours = Object.FindObjectsOfType<MonoBehaviour>();
             foreach (MonoBehaviour b in behaviours)
                 if (!b.started && b.gameObject.live) { b.started = true; Call(b, "Start"); }
             foreach (MonoBehaviour b in behaviours)
@@ -261,7 +261,7 @@ namespace UnityEngine
 
         private static void Broadcast(string method, params object[] args)
         {
-            foreach (MonoBehaviour b in objects.Where(o => o.live).SelectMany(o => o.components).OfType<MonoBehaviour>().ToArray()) Call(b, method, args);
+            foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>()) Call(b, method, args);
         }
 
         internal static void Resume(MonoBehaviour owner, IEnumerator routine)
