@@ -83,6 +83,7 @@ public class AdMobMediationController : MonoBehaviour
     {
         OnRewardedBasedVideoFailedToLoad.Invoke();
         Debug.Log("OnRewardedBasedVideoFailedToLoad()", this);
+        Invoke("RequestRewardBasedVideo", 10f);
     }
 
     private void HandleRewardBasedVideoOpened(object sender, System.EventArgs e)
@@ -100,6 +101,7 @@ public class AdMobMediationController : MonoBehaviour
     private void HandleRewardBasedVideoRewarded(object sender, Reward e)
     {
         isRewardReady = true;
+        OnRewardBasedVideoRewarded.Invoke();
         Debug.Log("OnRewardBasedVideoRewarded()", this);
     }
 
@@ -111,6 +113,7 @@ public class AdMobMediationController : MonoBehaviour
             hasReward = true;
         }
 
+        OnRewardBasedVideoClosed.Invoke();
         Debug.Log("OnRewardBasedVideoClosed()", this);
 
         RequestRewardBasedVideo();

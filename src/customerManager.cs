@@ -89,11 +89,15 @@ public class customerManager : UniqueObject<customerManager>{
 		int customerID = ChooseCustomer();
 
 		if(Debug.isDebugBuild){
-			// Debug builds pause the editor when the draw returns -1, before it is used as an
-			// index.
+			// Debug builds pause the editor when the draw returns -1.
 			if(customerID == -1){
 				Debug.Break();
 			}
+		}
+
+		//出現できる客がいなければ作成しない
+		if(customerID == -1){
+			return;
 		}
 
 		//どの客が出現済みか管理用

@@ -1,5 +1,6 @@
 // Stand-in for the AppLovin Unity SDK, an ad service: a plain stand-in with no network. A rewarded
-// interstitial loads at once (it fails without an SDK key); showing a ready one uses it up. Events go
+// interstitial loads at once (it fails without an SDK key or while offline); showing a ready one uses it up, and approves
+// the reward unless the user closes it early. Events go
 // by name to the listener object's onAppLovinEventReceived, as the SDK sends them.
 using UnityEngine;
 
@@ -8,7 +9,10 @@ public class AppLovin
     private static string sdkKey, listener;
     private static bool ready;
 
-    internal static void Reset() { sdkKey = listener = null; ready = false; }
+    /// <summary>Host-side: loads fail while offline; the user closes the next videos before their end.</summary>
+    public static bool offline, userClosesEarly;
+
+    internal static void Reset() { sdkKey = listener = null; ready = offline = userClosesEarly = false; }
 
     public static void SetVerboseLoggingOn(string verboseLogging) { Debug.Log("[AppLovin SDK] verbose logging " + verboseLogging); }
 
@@ -22,7 +26,7 @@ public class AppLovin
 
     public static void LoadRewardedInterstitial()
     {
-        ready = !string.IsNullOrEmpty(sdkKey);
+        ready = !offline && !string.IsNullOrEmpty(sdkKey);
         Send(ready ? "LOADEDREWARDED" : "LOADREWARDEDFAILED");
     }
 
@@ -30,7 +34,7 @@ public class AppLovin
     {
         if (!ready) return;
         ready = false;
-        Send("REWARDAPPROVEDINFO");
+        if (!userClosesEarly) Send("REWARDAPPROVEDINFO");
         Send("HIDDENREWARDED");
     }
 

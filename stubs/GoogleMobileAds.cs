@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads (AdMob) Unity SDK, an ad service: a plain stand-in with no
-// network. Loading marks an ad ready and raises the loaded event (it fails for an empty ad unit id);
+// network. Loading marks an ad ready and raises the loaded event (it fails for an empty ad unit id or
+// while offline);
 // showing a ready ad raises opening, started, rewarded and closed, and uses the ad up.
 using System;
 using UnityEngine;
@@ -28,6 +29,9 @@ namespace GoogleMobileAds.Api
     public class RewardBasedVideoAd
     {
         internal static RewardBasedVideoAd instance;
+
+        /// <summary>Host-side: loads fail while offline.</summary>
+        public static bool offline;
         private bool loaded;
 
         public static RewardBasedVideoAd Instance { get { return instance ??= new RewardBasedVideoAd(); } }
@@ -38,9 +42,9 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            loaded = !string.IsNullOrEmpty(adUnitId);
+            loaded = !offline && !string.IsNullOrEmpty(adUnitId);
             if (loaded) OnAdLoaded?.Invoke(this, EventArgs.Empty);
-            else OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "no ad unit id" });
+            else OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = offline ? "offline" : "no ad unit id" });
         }
 
         public bool IsLoaded() { return loaded; }

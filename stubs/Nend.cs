@@ -1,6 +1,7 @@
 // Stand-in for the nend Unity plugin's rewarded video (NendUnityPlugin.AD.Video), an ad service: a
-// plain stand-in with no network. Load makes the video ready (it fails without a spot id and api key);
-// showing a ready one raises shown, started, completed and closed, and uses it up.
+// plain stand-in with no network. Load makes the video ready (it fails without a spot id and api key,
+// or while offline); showing a ready one raises shown, started, completed (unless the user closes it
+// early) and closed, and uses it up.
 namespace NendUnityPlugin.AD.Video
 {
     public class NendAdVideo
@@ -14,11 +15,16 @@ namespace NendUnityPlugin.AD.Video
         protected string spotId, apiKey;
         private bool loaded;
 
+        /// <summary>Host-side: loads fail while offline; the user closes the next videos before their end.</summary>
+        public static bool offline, userClosesEarly;
+
+        internal static void Reset() { offline = userClosesEarly = false; }
+
         public bool IsLoaded() { return loaded; }
 
         public void Load()
         {
-            loaded = !string.IsNullOrEmpty(spotId) && !string.IsNullOrEmpty(apiKey);
+            loaded = !offline && !string.IsNullOrEmpty(spotId) && !string.IsNullOrEmpty(apiKey);
             if (loaded) AdLoaded?.Invoke(this);
             else AdFailedToLoad?.Invoke(this, 1);
         }
@@ -29,7 +35,7 @@ namespace NendUnityPlugin.AD.Video
             loaded = false;
             AdShown?.Invoke(this);
             AdStarted?.Invoke(this);
-            AdCompleted?.Invoke(this);
+            if (!userClosesEarly) AdCompleted?.Invoke(this);
             AdClosed?.Invoke(this);
         }
     }

@@ -213,7 +213,9 @@ namespace UnityEngine
             PlayerPrefs.prefs = null;
             DG.Tweening.Tweener.all.Clear();
             GoogleMobileAds.Api.RewardBasedVideoAd.instance = null;
+            GoogleMobileAds.Api.RewardBasedVideoAd.offline = false;
             AppLovin.Reset();
+            NendUnityPlugin.AD.Video.NendAdVideo.Reset();
             Firebase.Messaging.FirebaseMessaging.Reset();
         }
 

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
+using NendUnityPlugin.AD.Video;
 using Pririmex;
 using UnityEngine;
 using Xunit;
@@ -39,29 +41,58 @@ public class AdTests
     }
 
     [Fact]
+    public void EachNetworkRewardsOnlyAWatchedVideoAndLoadsAgainAfterAFailedLoad()
+    {
+        Play.Start();
+        List<string> rewards = new List<string>();
+        GameObject.Find("AdRewardManager").GetComponent<AdRewardControler>().adRewardEvent.AddListener((result, ad) => rewards.Add(ad));
+        AdRewardAdaptor[] adaptors = new[] { "AdMob", "AppLovin", "Nend" }.Select(n => GameObject.Find("AdRewardAdaptor" + n + "Object").GetComponent<AdRewardAdaptor>()).ToArray();
+        foreach (bool closesEarly in new[] { false, true })
+        {
+            AppLovin.userClosesEarly = NendAdVideo.userClosesEarly = closesEarly;
+            adaptors[1].Show();
+            adaptors[2].Show();
+        }
+        Assert.Equal(new[] { "AppLovin", "Nend" }, rewards);
+
+        AppLovin.offline = NendAdVideo.offline = GoogleMobileAds.Api.RewardBasedVideoAd.offline = true;
+        foreach (AdRewardAdaptor adaptor in adaptors) adaptor.Prepare();
+        AppLovin.offline = NendAdVideo.offline = GoogleMobileAds.Api.RewardBasedVideoAd.offline = false;
+        Assert.All(adaptors, adaptor => Assert.False(adaptor.IsReady()));
+        GameScene.Run(10.1f);
+        Assert.All(adaptors, adaptor => Assert.True(adaptor.IsReady()));
+    }
+
+    [Fact]
     public void MediationControllerLoadsShowsAndRewards()
     {
         Play.Start();
+        Host.Reset();
         AdMobMediationController ad = new GameObject("Mediation").AddComponent<AdMobMediationController>();
         List<string> events = new List<string>();
         ad.OnRewardedVideoLoaded.AddListener(() => events.Add("loaded"));
         ad.OnRewardBasedVideoOpened.AddListener(() => events.Add("opened"));
         ad.OnRewardBasedVideoStarted.AddListener(() => events.Add("started"));
+        ad.OnRewardBasedVideoRewarded.AddListener(() => events.Add("rewarded"));
+        ad.OnRewardBasedVideoClosed.AddListener(() => events.Add("closed"));
         ad.OnRewardBasedVideoLeftApplication.AddListener(() => events.Add("left"));
         GameScene.Run(0.1f);
         ad.ShowRewardedVideo();
         GoogleMobileAds.Api.RewardBasedVideoAd.Instance.Click();
-        Assert.Equal(new[] { "loaded", "opened", "started", "loaded" }, events.GetRange(0, 4));
-        Assert.Equal("left", events[^1]);
+        Assert.Equal(new[] { "loaded", "opened", "started", "rewarded", "closed", "loaded", "left" }, events);
         Assert.True(ad.hasReward && ad.isVideoReady());
 
         AdMobMediationController unset = new GameObject("Unset").AddComponent<AdMobMediationController>();
-        typeof(AdMobMediationController).GetField("adUnitId_Android", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(unset, "");
+        FieldInfo adUnitId = typeof(AdMobMediationController).GetField("adUnitId_Android", BindingFlags.NonPublic | BindingFlags.Instance);
+        adUnitId.SetValue(unset, "");
         unset.OnRewardedBasedVideoFailedToLoad.AddListener(() => events.Add("failed"));
         GameScene.Run(0.1f);
         unset.ShowRewardedVideo();
         Assert.Equal("failed", events[^1]);
         Assert.False(unset.hasReward);
+        adUnitId.SetValue(unset, "ca-app-pub-0000000000000000/1000000003");
+        GameScene.Run(10.1f);
+        Assert.True(unset.isVideoReady());
     }
 
     [Fact]

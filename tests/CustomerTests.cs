@@ -38,6 +38,8 @@ public class CustomerTests
         facilityManager.instance.facilityList[0].isBuild = false;
         seasonManager.instance.month = 3;
         Assert.Equal(-1, manager.ChooseCustomer());
+        manager.Entry();
+        Assert.Empty(manager.customerList);
         Assert.Equal(21, manager.ChooseCustomerFake());
 
         GameManager.instance.InitFeverMode(false);

@@ -111,6 +111,7 @@ namespace Pririmex
         public void HandleRewardBasedVideoFailedToLoad(object sender, AdFailedToLoadEventArgs args)
         {
             Debug.Log("[AdMob] HandleRewardBasedVideoFailedToLoad event received with message: " + args.Message);
+            Invoke("Prepare", 10f);
         }
 
         public void HandleRewardBasedVideoOpened(object sender, EventArgs args)

@@ -9,6 +9,7 @@ namespace Pririmex
     {
         private NendUnityPlugin.AD.Video.NendAdRewardedVideo rewardedVideoAd;
         private string sdkKey;
+        private bool isReward;
 
         /// <summary>
         /// インスタンスの作成
@@ -84,6 +85,7 @@ namespace Pririmex
         public override void Show()
         {
             Debug.Log("[AppLovin] ShowRewardedInterstitial");
+            isReward = false;
             AppLovin.ShowRewardedInterstitial();
         }
 
@@ -97,6 +99,7 @@ namespace Pririmex
             if (ev.Contains("REWARDAPPROVEDINFO"))
             {
                 Debug.Log("[AppLovin] onAppLovinEventReceived REWARDAPPROVEDINFO");
+                isReward = true;
             }
             else if (ev.Contains("LOADEDREWARDED"))
             {
@@ -105,13 +108,13 @@ namespace Pririmex
             else if (ev.Contains("LOADREWARDEDFAILED"))
             {
                 Debug.Log("[AppLovin] onAppLovinEventReceived LOADREWARDEDFAILED");
+                Invoke("Prepare", 10f);
             }
             else if (ev.Contains("HIDDENREWARDED"))
             {
                 Debug.Log("[AppLovin] onAppLovinEventReceived HIDDENREWARDED");
-                // The reward is reported on every hide of the rewarded ad. REWARDAPPROVEDINFO is
-                // only logged and does not gate it.
-                if (completeDelegate != null)
+                // The reward is reported on a hide only when REWARDAPPROVEDINFO came since Show.
+                if (completeDelegate != null && isReward)
                 {
                     completeDelegate(Result.REWARDED);
                 }

@@ -15,6 +15,8 @@ namespace Pririmex
 
         private string apiKey;
 
+        private bool isReward;
+
         /// <summary>
         /// インスタンスの作成
         /// </summary>
@@ -63,10 +65,11 @@ namespace Pririmex
                 Debug.Log("[Nend] AdLoaded");
             };
 
-            // A load failure is only logged. Nothing here calls Prepare again after a failure.
+            // After a load failure, Prepare is called again 10 seconds later.
             rewardedVideoAd.AdFailedToLoad += (NendAdVideo instance, int errorCode) =>
             {
                 Debug.Log("[Nend] AdFailedToLoad errorCode=" + errorCode);
+                Invoke("Prepare", 10f);
             };
 
             rewardedVideoAd.AdFailedToPlay += (NendAdVideo instance) =>
@@ -92,6 +95,7 @@ namespace Pririmex
             rewardedVideoAd.AdCompleted += (NendAdVideo instance) =>
             {
                 Debug.Log("[Nend] AdCompleted");
+                isReward = true;
             };
 
             rewardedVideoAd.AdClicked += (NendAdVideo instance) =>
@@ -104,12 +108,12 @@ namespace Pririmex
                 Debug.Log("[Nend] InformationClicked");
             };
 
-            // Only this handler acts; the others just log. The reward is reported on every close,
-            // whether or not AdCompleted fired, and then the next ad starts loading.
+            // The reward is reported on a close only when AdCompleted fired since Show, and then
+            // the next ad starts loading.
             rewardedVideoAd.AdClosed += (NendAdVideo instance) =>
             {
                 Debug.Log("[Nend] AdClosed");
-                if (completeDelegate != null)
+                if (completeDelegate != null && isReward)
                 {
                     completeDelegate(Result.REWARDED);
                 }
@@ -143,6 +147,7 @@ namespace Pririmex
         public override void Show()
         {
             Debug.Log("[Nend] Show");
+            isReward = false;
             rewardedVideoAd.Show();
         }
     }

@@ -51,10 +51,10 @@ namespace Pririmex
         public void Init()
         {
             Debug.Log("[AdRewardControler] Init Start");
-            foreach (AdRewardAdaptor adaptor in adRewardAdaptors)
+            foreach (AdRewardAdaptor adaptor in adRewardAdaptors.ToArray())
             {
                 // Each adaptor is set up in its own try, so one network failing does not stop the
-                // rest. The failed one stays in the list.
+                // rest. The failed one leaves the list.
                 try
                 {
                     adaptor.Initalize();
@@ -73,6 +73,7 @@ namespace Pririmex
                 catch (Exception e)
                 {
                     Debug.LogError(e);
+                    adRewardAdaptors.Remove(adaptor);
                 }
             }
             Debug.Log("[AdRewardControler] Init End");
