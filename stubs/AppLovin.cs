@@ -1,7 +1,7 @@
 // Stand-in for the AppLovin Unity SDK, an ad service: a plain stand-in with no network. A rewarded
-// interstitial loads at once (it fails without an SDK key or while offline); showing a ready one uses it up, and approves
-// the reward unless the user closes it early. Events go
-// by name to the listener object's onAppLovinEventReceived, as the SDK sends them.
+// interstitial loads at once (it fails without an SDK key or while offline); showing a ready one uses
+// it up, and approves the reward unless the user closes it early. Events go by name to the listener
+// object's onAppLovinEventReceived, as the SDK sends them.
 using UnityEngine;
 
 public class AppLovin

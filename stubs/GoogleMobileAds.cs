@@ -1,7 +1,6 @@
 // Stand-in for the Google Mobile Ads (AdMob) Unity SDK, an ad service: a plain stand-in with no
 // network. Loading marks an ad ready and raises the loaded event (it fails for an empty ad unit id or
-// while offline);
-// showing a ready ad raises opening, started, rewarded and closed, and uses the ad up.
+// while offline); showing a ready ad raises opening, started, rewarded and closed, and uses the ad up.
 using System;
 using UnityEngine;
 
