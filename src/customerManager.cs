@@ -268,10 +268,10 @@ public class customerManager : UniqueObject<customerManager>{
 		//Resourcesからロード
 		customerParam = Resources.Load("MasterData/customerParam") as Entity_customerParam;
 
-		entryMax = (int)constantParam.instance.GetValue("customerEntryMax");
+		entryMax = constantParam.instance.GetIntValue("customerEntryMax");
 
 		// The starting cap sits 10 below entryMax, e.g. 30 gives 20.
-		entryNowMax = (int)(entryMax - 10);
+		entryNowMax = entryMax - 10;
 
 		isEntry = new bool[customerParam.param.Count];
 
@@ -297,7 +297,7 @@ public class customerManager : UniqueObject<customerManager>{
 			return true;
 		}
 		for(int i = 0;i < customerParam.param[id].entryMonth.Length;i++){
-			if(customerParam.param[id].entryMonth[i] == (int)seasonManager.instance.month + 1){
+			if(customerParam.param[id].entryMonth[i] == seasonManager.instance.month + 1){
 				return true;
 			}
 		}
@@ -404,7 +404,7 @@ public class customerManager : UniqueObject<customerManager>{
 
 		//枯れる事によるペナルティをなくす
 		//木花の数だけ促進できる秒数
-		double kareAdvanceTime = constantParam.instance.GetValue("kareAdvanceTime") * facilityManager.instance.GetBuildFacilityCount();;
+		double kareAdvanceTime = constantParam.instance.GetValue("kareAdvanceTime") * facilityManager.instance.GetBuildFacilityCount();
 
 		// If no save exists, customers already present are kept.
 		if(PlayerPrefs.HasKey("customerCount")){
