@@ -127,9 +127,9 @@ public class debugManager : UniqueObject<debugManager>{
 		// 01:02:05.
 		debugPlayTime += Time.deltaTime;
 
-		TimeSpan canbTime = new TimeSpan(0,0,(int)debugPlayTime);
+		TimeSpan playTime = new TimeSpan(0,0,(int)debugPlayTime);
 
-		refPlayTime.text = canbTime.ToString();
+		refPlayTime.text = playTime.ToString();
 
 
 		refGoodsComp.text = "売り物 : " + bookManager.instance.HowManyGet(bookManager.CATEGORY.GOODS).ToString() + " / " + bookManager.instance.GetMax(bookManager.CATEGORY.GOODS).ToString() + " " + compTime[0];
@@ -150,7 +150,7 @@ public class debugManager : UniqueObject<debugManager>{
 		if(!isComp[0]){
 			if(bookManager.instance.isComplete(bookManager.CATEGORY.GOODS)){
 				isComp[0] = true;
-				compTime[0] = canbTime.ToString();
+				compTime[0] = playTime.ToString();
 			}
 		}
 
@@ -158,21 +158,21 @@ public class debugManager : UniqueObject<debugManager>{
 		if(!isComp[1]){
 			if(bookManager.instance.isComplete(bookManager.CATEGORY.GACHA)){
 				isComp[1] = true;
-				compTime[1] = canbTime.ToString();
+				compTime[1] = playTime.ToString();
 			}
 		}
 
 		if(!isComp[2]){
 			if(bookManager.instance.isComplete(bookManager.CATEGORY.CUSTOMER)){
 				isComp[2] = true;
-				compTime[2] = canbTime.ToString();
+				compTime[2] = playTime.ToString();
 			}
 		}
 
 		if(!isComp[3]){
 			if(bookManager.instance.isComplete(bookManager.CATEGORY.LETTER)){
 				isComp[3] = true;
-				compTime[3] = canbTime.ToString();
+				compTime[3] = playTime.ToString();
 			}
 		}
 
@@ -181,7 +181,7 @@ public class debugManager : UniqueObject<debugManager>{
 			// With no book work at all, 0 == 0 marks this complete on the first frame.
 			if(workManager.instance.GetFinishBookWorkCount() == workManager.instance.GetBookRewardCount()){
 				isComp[4] = true;
-				compTime[4] = canbTime.ToString();
+				compTime[4] = playTime.ToString();
 			}
 		}
 
