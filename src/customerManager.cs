@@ -439,16 +439,15 @@ public class customerManager : UniqueObject<customerManager>{
 
 				customerList.Add(chara);
 
-				// Iskare holds the opposite of the saved flag. A customer saved as kare, or any
-				// customer after an absence of at least grace + kareAdvanceTime (e.g. 1800 + 1800
-				// = 3600 s), gets SetKare(true).
-				bool Iskare = true;
+				// A customer saved as kare, or any customer after an absence of at least grace +
+				// kareAdvanceTime (e.g. 1800 + 1800 = 3600 s), gets SetKare(true).
+				bool isNotKare = true;
 				if(bool.Parse(PlayerPrefs.GetString("customerKare" + i.ToString()))){
-					Iskare = false;
+					isNotKare = false;
 				}
 
 				//アプリ起動から開始が終了までの時間が大きい場合には普通になる
-				if(sleepSec >= grace + kareAdvanceTime || !Iskare){
+				if(sleepSec >= grace + kareAdvanceTime || !isNotKare){
 					chara.GetComponent<customer>().SetKare(true);
 				}
 			}
